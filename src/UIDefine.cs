@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no members; constructing it does nothing.
+/// </summary>
+public class UIDefine
+{
+    public UIDefine()
+    {
+    }
+}
