@@ -192,9 +192,12 @@ public class Client : MonoBehaviour
                     if (m_RunSdk.ExitGame() == 0)
                         m_PublicWin.m_ShowExitWin();
                     m_nEscapeCount = 0;
+                    m_nEscape = 0;
                 }
-                // The timer resets on every frame under 1.5 s, so it only goes past 1.5 s within a
-                // single frame gap; a single press otherwise keeps the count at 1.
+            }
+            else
+            {
+                m_nEscapeCount = 0;
                 m_nEscape = 0;
             }
         }

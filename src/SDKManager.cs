@@ -162,6 +162,9 @@ public class SDKManager :Singleton<SDKManager>
     #endregion
 
     #region 广告功能
+    public enum AdsType { Banner }
+    public enum BannerType { Bottom }
+
     Action ADFinishEvent;
 
     float intervalAD = 0;
@@ -201,6 +204,14 @@ public class SDKManager :Singleton<SDKManager>
         StartCoroutine(WaitToAD(index ,call, delayTimes));
     }
 
+    /// <summary>
+    /// 延迟后播放横幅广告
+    /// </summary>
+    public void PlayAds(AdsType type, BannerType banner, Action call = null, float delayTimes = 0)
+    {
+        StartCoroutine(WaitToAD((int)type, call, delayTimes));
+    }
+
     System.Collections.IEnumerator WaitToAD(int index, Action call = null, float delayTimes = 0)
     {
         yield return new WaitForSeconds(delayTimes);
@@ -219,6 +230,16 @@ public class SDKManager :Singleton<SDKManager>
     /// <param name="call">广告完毕回调</param>
     public void PlayAds(int index, Action call = null)
     {
+        ADFinishEvent = call;
+
+        try
+        {
+            CallToAndroid("PlayAds", index);
+        }
+        catch (Exception ex)
+        {
+            Debug.LogError(ex.Message);
+        }
     }
     #endregion
 

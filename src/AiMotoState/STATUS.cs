@@ -1,0 +1,11 @@
+namespace AiMotoState
+{
+    /// <summary>
+    /// AI摩托状态
+    /// </summary>
+    public enum STATUS
+    {
+        NONE,
+        READY
+    }
+}
