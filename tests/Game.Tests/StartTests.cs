@@ -1,0 +1,72 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class StartTests : GameTest
+    {
+        [Fact]
+        public void TheStartReachesTheMainWindow()
+        {
+            Client client = StartGame();
+            Assert.NotNull(GameObject.Find("MainPanel/MapBt"));
+            Assert.Equal("MainWin", client.m_strCurrentScriptName);
+            Assert.False(client.m_LoadWin.activeSelf);
+            Assert.False(UIGoldGiftPanel.Instance.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AFirstLaunchSavesTheProfileAndARestartReloadsIt()
+        {
+            StartGame();
+            Assert.Equal(4, Saves.Get<int>("moto_itecount", 0));
+            Assert.Equal("4,0,1,0", Saves.Get<string>("moto_ite3", ""));
+            Assert.Equal(2, Saves.Get<int>("moto_levelItecount", 0));
+            Assert.Equal("1,0,0,0,0", Saves.Get<string>("moto_levelItem0", ""));
+            Assert.Equal("2,2,0,0,0", Saves.Get<string>("moto_levelItem1", ""));
+            Assert.Equal(Comm.PHYSICL_MAX, Saves.Get<int>("moto_currency_physical", 0));
+
+            Saves.Save<string>("moto_ite2", "3,2,2,10");
+            PlayerBase player = StartGame().m_nPlayerBase;
+            Assert.Equal(4, player.m_lMotaItmes.Count);
+            Assert.Equal(2, player.m_nCurrentMotoIndex);
+            Assert.Equal(3, player.GetCurrentTemplate().m_nId);
+            Assert.Equal(new[] { 0, 2 }, player.m_lLevelItems.ConvertAll(l => l.m_nState));
+            Assert.Equal("生存赛道", player.m_lLevelItems[1].m_nTemplate.m_strName);
+            Assert.Equal(Comm.PHYSICL_MAX, player.m_nPhysical);
+        }
+
+        [Fact]
+        public void ASecondEscapeWithinOneAndAHalfSecondsOpensTheExitPrompt()
+        {
+            StartGame();
+            GameObject exit = GameObject.Find("UIPublicPanel").transform.Find("ExitWin").gameObject;
+            Press(KeyCode.Escape);
+            Step(60);
+            Press(KeyCode.Escape);
+            Assert.False(exit.activeSelf);
+
+            Step(60);
+            Press(KeyCode.Escape);
+            Step(5);
+            Press(KeyCode.Escape);
+            Assert.True(exit.activeSelf);
+
+            ClickWithHand("ExitWin/Cancel");
+            Assert.False(exit.activeSelf);
+            Assert.False(Application.isQuit);
+
+            AndroidJavaObject.m_Answers["ExitGame"] = 1;
+            Press(KeyCode.Escape);
+            Press(KeyCode.Escape);
+            Assert.False(exit.activeSelf);
+
+            AndroidJavaObject.m_Answers["ExitGame"] = 0;
+            Step(60);
+            Press(KeyCode.Escape);
+            Press(KeyCode.Escape);
+            ClickWithHand("ExitWin/Sure");
+            Assert.True(Application.isQuit);
+        }
+    }
+}
