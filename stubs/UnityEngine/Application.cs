@@ -47,7 +47,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Return, Escape, KeypadEnter, UpArrow, DownArrow, LeftArrow, RightArrow, Alpha1, Alpha2, Alpha3
+        Return, Escape, KeypadEnter, UpArrow, DownArrow, LeftArrow, RightArrow, Alpha1, Alpha2, Alpha3
     }
 
     public static class Input
@@ -74,7 +74,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Random = new System.Random();
-        public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
+        public static float Range(float min, float max) { return min + s_Random.Next(0, 1000001) / 1000000f * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public bool activeSelf = true;
 
         public GameObject(string name) : this(name, true) { }
-        public GameObject() : this("New Game Object", true) { }
 
         internal GameObject(string name, bool inScene)
         {
@@ -42,7 +41,7 @@ namespace UnityEngine
             m_Components.Add(c);
         }
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
@@ -53,7 +52,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             return m_Components.FirstOrDefault(c => !c.m_bDestroyed && type.IsInstanceOfType(c));
         }

@@ -8,12 +8,12 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
         public Material material = new Material();
-        public Bounds bounds { get { return new Bounds { center = transform.position, size = Vector3.Scale(size, transform.lossyScale) }; } }
+        public Bounds bounds { get { return new Bounds { size = Vector3.Scale(size, transform.lossyScale) }; } }
     }
 
     public struct Bounds
     {
-        public Vector3 center, size;
+        public Vector3 size;
     }
 
     public class Material

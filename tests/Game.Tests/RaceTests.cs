@@ -56,10 +56,7 @@ namespace Game.Tests
             Car truck = scene.m_CarList[0];
             Vector3 truckStart = truck.m_Obj.transform.position;
             Vector3 bikeStart = scene.m_MyMoto.m_Obj.transform.position;
-            Engine.KeyDown(KeyCode.LeftArrow);
-            Step(30);
-            Engine.KeyUp(KeyCode.LeftArrow);
-            Step();
+            Hold(KeyCode.LeftArrow, 30);
 
             Assert.Equal(CarState.STATUS.WALK, truck.m_eStatus);
             Assert.Equal(-6f, truck.m_Obj.transform.position.x, 3);

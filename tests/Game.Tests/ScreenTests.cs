@@ -35,18 +35,12 @@ namespace Game.Tests
             Step();
             Assert.True(pulse.enabled);
 
-            Engine.KeyDown(KeyCode.RightArrow);
-            Step(5);
-            Engine.KeyUp(KeyCode.RightArrow);
-            Step();
+            Hold(KeyCode.RightArrow, 5);
             Assert.True(Hand.position.x > start.x);
             Assert.Equal(start.y, Hand.position.y, 4);
             Assert.True(pulse.enabled);
 
-            Engine.KeyDown(KeyCode.UpArrow);
-            Step(15);
-            Engine.KeyUp(KeyCode.UpArrow);
-            Step();
+            Hold(KeyCode.UpArrow, 15);
             Assert.True(Hand.position.y > start.y);
             Assert.False(pulse.enabled);
         }

@@ -45,6 +45,14 @@ namespace Game.Tests
             Step();
         }
 
+        protected static void Hold(KeyCode key, int frames)
+        {
+            Engine.KeyDown(key);
+            Step(frames);
+            Engine.KeyUp(key);
+            Step();
+        }
+
         protected static Transform Hand { get { return GameObject.Find("GameSystem").transform.Find("targetHand"); } }
 
         /// <summary>Puts the pointer over the button and presses KeypadEnter.</summary>
