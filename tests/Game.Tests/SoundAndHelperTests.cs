@@ -220,19 +220,12 @@ namespace Game.Tests
             Step(70);
             Assert.InRange(client.m_nFPS, 30, 31);
 
-            TextWriter error = Console.Error;
-            StringWriter log = new StringWriter();
-            Console.SetError(log);
-            try
+            string log = CaptureLog(() =>
             {
                 new GameObject("test").AddComponent<ButtonTest>();
                 Step();
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
-            Assert.Contains("不存在文件", log.ToString());
+            });
+            Assert.Contains("不存在文件", log);
         }
     }
 }

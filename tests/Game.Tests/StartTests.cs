@@ -16,6 +16,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLoadingWindowShowsTheLevelWithATipAndAsksForABannerAd()
+        {
+            Client client = StartGame();
+            Transform panel = client.m_LoadWin.transform.Find("Panel1");
+            string log = CaptureLog(() =>
+            {
+                client.SetLoadingWindow(2, "城市赛道", 2);
+                Step(7);
+            });
+            Assert.True(client.m_LoadWin.activeSelf && panel.gameObject.activeSelf);
+            Assert.Equal(("城市赛道", "生存模式"), (panel.Find("name").GetComponent<UILabel>().text, panel.Find("mode").GetComponent<UILabel>().text));
+            Assert.StartsWith("注意：", panel.Find("Tips").GetComponent<UILabel>().text);
+            Assert.Contains("Android: PlayAds(0)", log);
+
+            client.SetLoadingWindow(1);
+            Assert.True(client.m_LoadWin.activeSelf);
+            Assert.False(panel.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void AFirstLaunchSavesTheProfileAndARestartReloadsIt()
         {
             StartGame();

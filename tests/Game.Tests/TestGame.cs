@@ -53,6 +53,23 @@ namespace Game.Tests
             Step();
         }
 
+        /// <summary>What the action writes to the log.</summary>
+        protected static string CaptureLog(System.Action action)
+        {
+            TextWriter error = System.Console.Error;
+            StringWriter log = new StringWriter();
+            System.Console.SetError(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                System.Console.SetError(error);
+            }
+            return log.ToString();
+        }
+
         protected static Transform Hand { get { return GameObject.Find("GameSystem").transform.Find("targetHand"); } }
 
         /// <summary>Puts the pointer over the button and presses KeypadEnter.</summary>
