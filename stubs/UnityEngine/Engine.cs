@@ -30,7 +30,7 @@ namespace UnityEngine
             Input.s_Up = s_PendingUp; s_PendingUp = new HashSet<KeyCode>();
 
             List<Behaviour> live = s_Scene.SelectMany(g => g.m_Components).OfType<Behaviour>().ToList();
-            foreach (Behaviour b in live.Where(Runs).ToList())
+            foreach (Behaviour b in live)
             {
                 if (b.m_bStarted || !Runs(b)) continue;
                 b.m_bStarted = true;
