@@ -240,12 +240,8 @@ public class Car
         {
             Vector3 nPosA = m_Obj.transform.position;
             // The look-ahead always reads index + 1, wrapping to 0 at the end of the list,
-            // whatever the road direction.
-            if (m_nCurrentPos + 1 >= m_PathList.Length)
-            {
-                m_nCurrentPos = 0;
-            }
-            Vector3 nPosB = m_PathList[m_nCurrentPos + 1];
+            // whatever the road direction; the index itself is left as it is.
+            Vector3 nPosB = m_PathList[(m_nCurrentPos + 1) % m_PathList.Length];
 
             // 求点A到点B的单位向量
             Vector3 nVector = nPosB - nPosA;

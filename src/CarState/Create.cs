@@ -22,9 +22,8 @@ namespace CarState
             m_nTimeMax = 0.01f;
 
             Vector3 nPosA = m_pOwner.m_Obj.transform.position;
-            // Needs m_nCurrentPos + 1 to be inside the path list; there is no wrap here, unlike in
-            // m_Forward.
-            Vector3 nPosB = m_pOwner.m_PathList[m_pOwner.m_nCurrentPos + 1];
+            // The next waypoint wraps to 0 at the end of the list, as in m_Forward.
+            Vector3 nPosB = m_pOwner.m_PathList[(m_pOwner.m_nCurrentPos + 1) % m_pOwner.m_PathList.Length];
             m_pOwner.m_TargetQuat = Quaternion.LookRotation(nPosB - nPosA);
         }
 

@@ -76,6 +76,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATruckWrapsAtTheEndOfItsLaneOnEitherRoadDirection()
+        {
+            s_Client = StartGame();
+            // a truck born at the last waypoint
+            s_Client.m_RoadTemplateManager.m_GetTemplate(1).m_nCar_Birth_Pos[0][0] = 20;
+            s_Client.ShowMapWindow();
+            ClickWithHand("MapPanel/Level0");
+            Car car = s_Client.m_SceneWin.m_Scene.m_CarList[0];
+            Step(2);
+            Assert.Equal(CarState.STATUS.WALK, car.m_eStatus);
+
+            // a reverse road: past waypoint 1 the truck heads for waypoint 0, then for the last one
+            s_Client.m_SceneWin.m_bIsPase = true;
+            car.m_nRoadDir = -1;
+            car.m_nCurrentPos = 0;
+            car.m_nCurrentSpeed = 10;
+            car.m_Obj.transform.position = car.m_PathList[1];
+            car.m_Forward(1);
+            Assert.Equal(40f, car.m_Obj.transform.position.z, 3);
+            car.m_Forward(5);
+            Assert.Equal(car.m_PathList.Length - 2, car.m_nCurrentPos);
+            Assert.Equal(90f, car.m_Obj.transform.position.z, 3);
+        }
+
+        [Fact]
         public void TheMissileEjectsTheNearestBreachTruckInRangeWhichThenDies()
         {
             Scene scene = StartRace(0);
