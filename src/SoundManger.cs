@@ -49,6 +49,8 @@ public class SoundManger
 
     static public void m_setSoundEnabled(bool isEnabled)
     {
+        // The first lookup loads the saved flags, so it comes before the new value is set.
+        m_GetBgSource();
         isButtonSound = isEnabled;
         m_SaveEnble();
     }
@@ -102,6 +104,7 @@ public class SoundManger
     
     static public void m_setMusicEnabled(bool isEnabled)
     {
+        m_GetBgSource();
         // An unchanged value returns early, so nothing is stopped, restarted or saved.
         if (isMusicEnabled == isEnabled) return;
         isMusicEnabled = isEnabled;

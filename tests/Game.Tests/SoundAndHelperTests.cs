@@ -16,6 +16,10 @@ namespace Game.Tests
         {
             StartGame();
             AudioSource bg = Source("bgSource");
+            // switched off before the saved flags are first read
+            SoundManger.m_setMusicEnabled(false);
+            Assert.Equal("False", Saves.Get<string>("m_strMusic", ""));
+            SoundManger.m_setMusicEnabled(true);
             SoundManger.m_playMusic(Comm.SOUND_BG, true);
             Assert.Equal(("Game_Music_bg", true, true), (bg.clip.name, bg.loop, bg.isPlaying));
 
