@@ -163,9 +163,6 @@ public class Client : MonoBehaviour
         m_AddScript("MainWin");
         m_Tutorial = m_LoadWindow("TutorialPanel").GetComponent<UITutorial>();
 
-        m_LoadWindow("DialogPanel");
-        m_AddOtherScript("UiDialog");
-
         m_ReviveWin = m_LoadWindow("RevivePanel").GetComponent<UIRevive>();
 
         var gold = m_LoadWindow("GoldGiftPanel");

@@ -13,6 +13,8 @@ namespace Game.Tests
             Assert.Equal("MainWin", client.m_strCurrentScriptName);
             Assert.False(client.m_LoadWin.activeSelf);
             Assert.False(UIGoldGiftPanel.Instance.gameObject.activeSelf);
+            Assert.Single(client.m_UiAnchor.GetComponentsInChildren<Transform>(), t => t.name == "DialogPanel");
+            Assert.Single(client.m_UiAnchor.GetComponentsInChildren<UiDialog>());
         }
 
         [Fact]
