@@ -101,11 +101,6 @@ public class Client : MonoBehaviour
                                                                      
         m_SceneRoot = GameObject.Find("Scene Root");
 
-        // m_nRatio is still 0 here because it is set in Start, so both values always come out as
-        // 0.
-        m_nLeft = -Screen.width * 0.5f * m_nRatio;
-        m_nTop = (Screen.height * 0.5f - Screen.height * 0.22f) * m_nRatio;
-
        Debug.LogError(Application.persistentDataPath);
 
     }
@@ -125,6 +120,8 @@ public class Client : MonoBehaviour
         // Converts screen pixels to NGUI units; for example an active height of 640 on a
         // 1280-pixel screen gives 0.5.
         m_nRatio = (float)root.activeHeight / (float)Screen.height;
+        m_nLeft = -Screen.width * 0.5f * m_nRatio;
+        m_nTop = (Screen.height * 0.5f - Screen.height * 0.22f) * m_nRatio;
 
         m_UiAnchor = GameObject.Find("Anchor");                                                     // 单例获取UiAnchor
         m_UiCamera = GameObject.Find("Camera").GetComponent<Camera>();                              // ...获取Ui摄像机

@@ -127,6 +127,7 @@ public class RotationMoto : MonoBehaviour
 					}
 					else if(theta>=90 && theta<100f)
 					{
+						headlight1.SetActive(true);
 						float colorValue = 1f-(theta-90f)/10f;
 						Color color = new Color(colorValue,colorValue,colorValue,1f);
 						headlight1.renderer.material.SetColor("_Color",color);
@@ -134,6 +135,7 @@ public class RotationMoto : MonoBehaviour
 					}
 					else if(theta>=70.0f && theta<80.0f)
 					{
+						headlight2.SetActive(true);
 						float colorValue = 1f-(theta-70f)/10f;
 						Color color = new Color(colorValue,colorValue,colorValue,1f);
 						headlight2.renderer.material.SetColor("_Color",color);

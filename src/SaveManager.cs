@@ -91,9 +91,9 @@ public class SaveManager :SingletonNoMono<SaveManager>
             content += line;
             line = sr.ReadLine();
         }
-        t = JsonConvert.DeserializeObject<T>(content);
         sr.Close();
         sr.Dispose();
+        t = JsonConvert.DeserializeObject<T>(content);
         return t;
     }
 }

@@ -14,7 +14,7 @@ namespace Common
         {
             // Builds a path into the Android APK's assets; the format only works on Android.
             var path = "jar:file://" + Application.dataPath + "!/assets/" + fileName;
-            WWW www = new WWW(path);
+            using WWW www = new WWW(path);
             // Busy-waits on the calling thread until WWW finishes, so the caller is blocked for
             // the whole load.
             while (true)

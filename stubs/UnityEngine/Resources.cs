@@ -25,7 +25,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
-    public class WWW
+    public class WWW : System.IDisposable
     {
         public bool isDone = true;
         public string text;
@@ -37,5 +37,8 @@ namespace UnityEngine
                 : url.Replace("file://", "");
             text = File.Exists(file) ? File.ReadAllText(file) : "";
         }
+
+        // The file is read whole and closed in the constructor, so nothing is left to release.
+        public void Dispose() { }
     }
 }
