@@ -59,13 +59,13 @@ public class PlayerBase
             item2.InitTemplate();
             m_lMotaItmes.Add(item2);
             MotoItem item3 = new MotoItem();
-            item3.m_nID = 3; item2.m_nState = 0; item3.m_nLevel = 1; item3.m_nExperience = 0;
+            item3.m_nID = 3; item3.m_nState = 0; item3.m_nLevel = 1; item3.m_nExperience = 0;
             item3.InitTemplate();
             m_lMotaItmes.Add(item3);
-            MotoItem item5 = new MotoItem();
-            item5.m_nID = 4; item2.m_nState = 0; item5.m_nLevel = 1; item5.m_nExperience = 0;
-            item5.InitTemplate();
-            m_lMotaItmes.Add(item5);
+            MotoItem item4 = new MotoItem();
+            item4.m_nID = 4; item4.m_nState = 0; item4.m_nLevel = 1; item4.m_nExperience = 0;
+            item4.InitTemplate();
+            m_lMotaItmes.Add(item4);
             m_nGold = 0;
             m_nItemsCount[0] = 0;
             SaveCurrency();
