@@ -140,8 +140,6 @@ public class KBDController : Singleton<KBDController> {
     }
 
     void GameController() {
-        GameObject gameObject = null;
-        int num = 0;
         // Until m_SceneWin exists, each frame only retries the lookup, so keys pressed in those
         // frames are lost.
         if (sceneWin == null) {
@@ -149,15 +147,15 @@ public class KBDController : Singleton<KBDController> {
             return;
         }
         if (Input.GetKeyDown(KeyCode.Alpha1)) {
-            sceneWin.m_Missle_Event(gameObject, num);
+            sceneWin.m_Missle_Event(null, 0);
             Debug.Log("加速加速");
         }
         if (Input.GetKeyDown(KeyCode.Alpha2)) {
-            sceneWin.m_Nitrogen_Event(gameObject, num);
+            sceneWin.m_Nitrogen_Event(null, 0);
             Debug.Log("发射炸弹");
         }
         if (Input.GetKeyDown(KeyCode.Alpha3)) {
-            sceneWin.m_SceneWind_InterruptBt_Event(gameObject, num);
+            sceneWin.m_SceneWind_InterruptBt_Event(null, 0);
         }
         if (Input.GetKeyDown(KeyCode.LeftArrow)) {
             sceneWin.m_Left_Event(null, true, 0);

@@ -70,10 +70,7 @@ public partial class UICommunicator : Singleton<UICommunicator> {
         // back the interrupt event. Each fires only while KBDController.isOnPlay is true.
         if (Singleton<KBDController>.Instance.isOnPlay)
         {
-            GameObject temp = null;
-            int buf = 0;
-            // Null and 0 fill the handler's two parameters.
-            Client.m_GetInstance().m_SceneWin.m_Missle_Event(temp, buf); 
+            Client.m_GetInstance().m_SceneWin.m_Missle_Event(null, 0); 
         }
     }
 
@@ -83,9 +80,7 @@ public partial class UICommunicator : Singleton<UICommunicator> {
         Client.m_GetInstance().m_PromptWin.m_Open("向下：" + Vertical);
         if (Singleton<KBDController>.Instance.isOnPlay)
         {
-            GameObject temp = null;
-            int buf = 0;
-            Client.m_GetInstance().m_SceneWin.m_Nitrogen_Event(temp, buf); 
+            Client.m_GetInstance().m_SceneWin.m_Nitrogen_Event(null, 0); 
         }
     }
 
@@ -93,9 +88,7 @@ public partial class UICommunicator : Singleton<UICommunicator> {
     {
         if (Singleton<KBDController>.Instance.isOnPlay)
         {
-            GameObject temp = null;
-            int buf = 0;
-            Client.m_GetInstance().m_SceneWin.m_SceneWind_InterruptBt_Event(temp, buf); 
+            Client.m_GetInstance().m_SceneWin.m_SceneWind_InterruptBt_Event(null, 0); 
         }
         
     }
