@@ -165,7 +165,7 @@ public class Car
         m_Obj = GameObject.Instantiate(prefabCar) as GameObject;
         m_Obj.name = (10000 + m_nIndex).ToString();
         m_Obj.transform.parent = m_Client.m_MapObj.transform;
-        m_Projectile = m_Obj.AddComponent<Projectile>() as Projectile;
+        m_Projectile = m_Obj.AddComponent<Projectile>();
 
         // The current speed is set from the field default before the road speed is read, so the
         // car starts at 10 and eases toward the configured speed.

@@ -93,7 +93,7 @@ public class Client : MonoBehaviour
     {
         Application.runInBackground = true;                          //允许后台运行
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;         //设置系统不休眠
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;              //设置系统不休眠
 
         // The frame rate is capped at 30, so per-frame timers elsewhere see deltaTime of roughly
         // 0.033.
@@ -119,7 +119,7 @@ public class Client : MonoBehaviour
         UIRoot root = uiRoot.GetComponent<UIRoot>();                                                // 单例获取UiRoot
         // Converts screen pixels to NGUI units; for example an active height of 640 on a
         // 1280-pixel screen gives 0.5.
-        m_nRatio = (float)root.activeHeight / (float)Screen.height;
+        m_nRatio = (float)root.activeHeight / Screen.height;
         m_nLeft = -Screen.width * 0.5f * m_nRatio;
         m_nTop = (Screen.height * 0.5f - Screen.height * 0.22f) * m_nRatio;
 
