@@ -111,9 +111,8 @@ public class Comm
     {
         string str = string.Empty;
 
-        // MIN_CAREMA_SIZE is 60 and splits the value into minutes and seconds. For 125 this gives
-        // 02 and 05.
-        int value = second / Comm.MIN_CAREMA_SIZE;
+        // Splits the value into minutes and seconds. For 125 this gives 02 and 05.
+        int value = second / 60;
 
         // Values below ten get a leading zero. Minutes are not wrapped into hours, so 3725 gives
         // 62 minutes.
@@ -126,7 +125,7 @@ public class Comm
             str += value + ":";
         }
 
-        value = second % Comm.MIN_CAREMA_SIZE;
+        value = second % 60;
         if (value < 10)
         {
             str += "0" + value;
