@@ -111,8 +111,8 @@ public class GetRoadLenght
         Renderer[] roads = parentRoad.GetComponentsInChildren<Renderer>();
         for (int i = 0; i < roads.Length; i++)
         {
-            int test = int.Parse(roads[i].gameObject.name);                //获得节点索引
-            if (Regist(test))                                              //委托判断是否符合条件
+            int index = int.Parse(roads[i].gameObject.name);               //获得节点索引
+            if (Regist(index))                                             //委托判断是否符合条件
             {
                 lenght.Add(new Info(roads[i].bounds.size.x, roads[i].bounds.size.z));//路面长度添加
                 totalLenght += roads[i].bounds.size.z;                                         //总路程增加

@@ -14,19 +14,19 @@ namespace Common
         /// <summary>
         /// 小结构列队
         /// </summary>
-        private List<PropList> list;
+        private List<PropItem> list;
 
-        private class PropList
+        private class PropItem
         {
             /// <summary>  
-            /// 执行的函数列表  
+            /// 执行的函数  
             /// </summary>  
-            public Action ActionList { get; set; }
+            public Action Handle { get; set; }
 
             /// <summary>
             /// 延迟的时间
             /// </summary>
-            public DateTime DelayList { get; set; }
+            public DateTime DueTime { get; set; }
         }
 
         #endregion
@@ -36,7 +36,7 @@ namespace Common
         protected override void Init()
         {
             base.Init();
-            list = new List<PropList>();
+            list = new List<PropItem>();
         }
 
         /// <summary>
@@ -50,9 +50,9 @@ namespace Common
             {
                 lock (list)
                 {
-                    if (list[i].DelayList <= System.DateTime.Now)
+                    if (list[i].DueTime <= System.DateTime.Now)
                     {
-                        list[i].ActionList();
+                        list[i].Handle();
                         list.RemoveAt(i);
                     }
                 }
@@ -75,10 +75,10 @@ namespace Common
             {
                 // The due time is the wall clock now plus delay seconds, so a delay of 0 runs on
                 // the next Update.
-                PropList p = new PropList() 
+                PropItem p = new PropItem() 
                 { 
-                    ActionList = handle, 
-                    DelayList = System.DateTime.Now.AddSeconds(delay) 
+                    Handle = handle, 
+                    DueTime = System.DateTime.Now.AddSeconds(delay) 
                 };
                 list.Add(p);
             }         
