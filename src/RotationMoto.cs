@@ -91,7 +91,7 @@ public class RotationMoto : MonoBehaviour
 				
 				// Converts radians to degrees; e.g. forward (0,0,1) gives cosTheta -1 and theta
 				// 180.
-				float theta = Mathf.Acos(cosTheta)*57.29578057f;
+				float theta = Mathf.Acos(cosTheta)*Mathf.Rad2Deg;
 				
 				if(cosTheta2>0)
 				{

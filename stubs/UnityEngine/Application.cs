@@ -68,6 +68,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
         public static float Acos(float f) { return (float)Math.Acos(f); }
     }
 
