@@ -28,7 +28,7 @@ public class Client : MonoBehaviour
 
 
     public float m_nEscape = 0;                         // Escape
-    public int   m_nEscapeCount = 0;                    // m_nEscapdCount
+    public int   m_nEscapeCount = 0;                    // Escape次数
 
 
     /**
